@@ -95,8 +95,6 @@ public class AttackerManager : MonoBehaviour
                 
                 Instantiate(beAttackedManager.Explosion, transform.position, transform.rotation);
 
-                collision.gameObject.GetComponent<TentacleManager>().BeAttacked();
-
                 // If the hit tentacle holds a drop, the amount the slime loses is added to that
                 // drop, which is then released; otherwise a new drop is made only when the loss is
                 // at least 1.
@@ -117,6 +115,8 @@ public class AttackerManager : MonoBehaviour
                         waterdrop.GetComponent<WaterdropControl>().WaterdropInit(v);
                     }
                 }
+
+                collision.gameObject.GetComponent<TentacleManager>().BeAttacked();
                 
             }
 

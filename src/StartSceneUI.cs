@@ -70,9 +70,8 @@ public class StartSceneUI : MonoBehaviour
             LookingPage++;
             Setting.GetComponent<Image>().sprite = Pics[LookingPage];
         }
-        // The next button is hidden only when this lands on MaxPage - 1; pressing again still
-        // moves to MaxPage.
-        if(LookingPage == MaxPage - 1)
+        // The next button is hidden once this lands on the last page, MaxPage.
+        if(LookingPage == MaxPage)
         {
             nextb.SetActive(false);
         }
