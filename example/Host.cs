@@ -21,7 +21,6 @@ public class Host
         Runtime.quit = false;
         Input.SetKeys();
         Runtime.Load(0);
-        Runtime.Frame();
     }
 
     public static void Main()
@@ -102,6 +101,7 @@ public class Host
             + (stage.Winwin.activeSelf ? $" (banner {stage.Winwin.GetComponent<Image>().sprite.name}, alpha {stage.Winwin.GetComponent<Image>().color.a:0.00})" : "");
         return string.Join("\n", stage.Slimes.Select(SlimeLine)) + "\n"
             + $"Drops: {(drops.Length > 0 ? drops : "none")}\n"
+            + $"Effects: {string.Join(" ", Runtime.Objects.Where(o => o.GetComponent<SEDestroy>()).Select(o => o.name)).PadRight(1, '-')}\n"
             + $"Paused: {(stage.GamePause ? "yes" : "no")} | settings: {(stage.Setting.activeSelf ? "open" : "closed")} | winner: {winner}\n"
             + $"Music: {(music.backmusic.isPlaying ? music.backmusic.clip.name : "-")} at {music.backmusic.volume:0.00} | effects at {music.sources[0].volume:0.00}: {effects}";
     }

@@ -32,7 +32,7 @@ namespace UnityEngine
             return asset;
         }
 
-        /// <summary>Replaces the scene's objects with those of scene index, then runs Awake on them all.</summary>
+        /// <summary>Replaces the scene's objects with those of scene index, then runs Awake on them all, then Start.</summary>
         public static void Load(int index)
         {
             foreach (GameObject root in objects.Where(o => o.transform.parent is null).ToList()) DestroyNow(root);
@@ -43,6 +43,7 @@ namespace UnityEngine
             builders[index]();
             foreach (GameObject o in objects.ToList())
                 foreach (MonoBehaviour behaviour in o.components.OfType<MonoBehaviour>().ToList()) Send(behaviour, "Awake");
+            StartPending();
         }
 
         internal static void RequestScene(int index) => pendingScene = index;
