@@ -69,12 +69,14 @@ namespace UnityEngine
         internal static IEnumerable<MonoBehaviour> Behaviours(GameObject root) =>
             root.components.OfType<MonoBehaviour>().Concat(root.transform.children.SelectMany(child => Behaviours(child.gameObject)));
 
-        private static List<MonoBehaviour> Running() =>
-            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.started).ToList();
+        private static List<MonoBehaviour> Active() =>
+            objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+
+        private static List<MonoBehaviour> Running() => Active().Where(b => b.started).ToList();
 
         private static void StartPending()
         {
-            foreach (MonoBehaviour behaviour in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList())
+            foreach (MonoBehaviour behaviour in Active())
             {
                 if (behaviour.started || !behaviour) continue;
                 behaviour.started = true;
