@@ -186,6 +186,7 @@ public class TentacleManager : MonoBehaviour
                     slimeControl.DigestionTank = slimeControl.DigestionTankMax;
                 }
                 Destroy(waterdrop.gameObject);
+                waterdrop = null;
             }
             
         }

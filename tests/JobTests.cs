@@ -314,6 +314,13 @@ public class JobTests : Play
         Run("wait 10");
         Assert.Equal(volume - 10 * Time.deltaTime * GeneralData.AbsorbCoefficient, drop.Volume, 3);
         Assert.Equal(volume - drop.Volume, Blue.DigestionTank + Blue.LevelupTank, 3);
+
+        // A drop drained to nothing leaves the tentacle drawing back at its own speed.
+        drop.Volume = Time.deltaTime * GeneralData.AbsorbCoefficient / 2;
+        Run("wait 1");
+        float length = Tentacle(Blue).spriteRenderer.size.x;
+        Run("wait 1");
+        Assert.Equal(length - Tentacle(Blue).tentacleSpeed, Tentacle(Blue).spriteRenderer.size.x, 4);
     }
 
     [Fact]
