@@ -290,6 +290,7 @@ public class SlimeControl : MonoBehaviour
 
                 // Overflow above the tank limit is dropped rather than carried over.
                 DigestionTank += Temp_V;
+                Temp_V = 0f;
                 if(DigestionTank > DigestionTankMax){
                     DigestionTank = DigestionTankMax;
                 }
@@ -556,9 +557,9 @@ public class SlimeControl : MonoBehaviour
         anim.SetTrigger("drink");
 
         Wait_Absorb = true;
-        // A second drop caught within 0.3 s replaces Temp_V, so only the later volume is added.
+        // A second drop caught within 0.3 s adds to Temp_V and restarts the delay.
         Waiter_Absorb = 0.3f;
-        Temp_V = waterdrop.Volume;
+        Temp_V += waterdrop.Volume;
     }
 
     // 自动消化计算

@@ -172,6 +172,19 @@ public class JobTests : Play
     }
 
     [Fact]
+    public void M5_TwoDropsBroughtHomeWithinTheDelayAreBothDrunk()
+    {
+        Match();
+        Blue.QuantityLevel = 2;
+        Run("wait 34", "D", "D");
+        Until(() => Drops().Count(d => d.State == GeneralData.WaterdropState_Drag) == 2);
+        float carried = Drops().Sum(d => d.Volume);
+        Until(() => Blue.isShootingNum == 0);
+        Run("wait 20");
+        Assert.Equal(carried, Blue.DigestionTank + Blue.LevelupTank, 3);
+    }
+
+    [Fact]
     public void M6_ATipHalvesADropHeldByTheOtherSlimeAndBringsTheCopyHome()
     {
         Match();
