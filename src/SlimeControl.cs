@@ -498,6 +498,7 @@ public class SlimeControl : MonoBehaviour
             } else{
                 if(Input.GetKeyDown(GeneralData.KeyCode_GreenSlimeCheck) && isShootingNum + LossTentacleNum < QuantityLevel){
                     music.PlayAudio(GeneralData.Audio_Shooting);
+                    anim.SetTrigger("shoot");
                     Instantiate(prefabTentacle, transform.position, Quaternion.identity).transform.parent = transform;
                     SlimeisDrag(true);
                 }
