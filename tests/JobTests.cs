@@ -178,7 +178,7 @@ public class JobTests : Play
         Blue.QuantityLevel = 2;
         Run("wait 34", "D", "D");
         Until(() => Drops().Count(d => d.State == GeneralData.WaterdropState_Drag) == 2);
-        float carried = Drops().Sum(d => d.Volume);
+        float carried = Drops().Where(d => d.State == GeneralData.WaterdropState_Drag).Sum(d => d.Volume);
         Until(() => Blue.isShootingNum == 0);
         Run("wait 20");
         Assert.Equal(carried, Blue.DigestionTank + Blue.LevelupTank, 3);
