@@ -17,7 +17,7 @@ public class WaterdropControl : MonoBehaviour
 
     // 是否需要进行缩小（长期使用，只有特殊情况下才会关闭）
     // 用于分裂底部小体积情况下缩小的情况
-    private bool isD;
+    private bool isGrowingIn;
 
 
     // 分裂出来的小水滴从大水滴上下去的时候倒计时
@@ -75,7 +75,7 @@ public class WaterdropControl : MonoBehaviour
             }
             
             // 自由落体的一行代码
-            transform.position = transform.position = transform.position + Vector3.down * Speed * Time.deltaTime;
+            transform.position = transform.position + Vector3.down * Speed * Time.deltaTime;
         }
 
         // 落地销毁
@@ -90,11 +90,11 @@ public class WaterdropControl : MonoBehaviour
     // 形态与大小控制（不会改变其位置等信息）
 
     ///////////////////////////////////
-    // isD: 决定是否让其体积缩小到应有大小（体积保持为目前设置的大小）
+    // isGrowingIn: 决定是否让其体积缩小到应有大小（体积保持为目前设置的大小）
     public void WaterdropShape(bool ef = false){
 
         // 刚出现时，适当让其平缓变大
-        if(State == GeneralData.WaterdropState_Normal && isDivided == false && isD == true){
+        if(State == GeneralData.WaterdropState_Normal && isDivided == false && isGrowingIn == true){
             // 随着与地面距离减小而下降
             if(transform.position.y > GeneralData.WaterdropUpLine && transform.position.y < GeneralData.StageYMax + 0.5f){
                 // 适当调整大小
@@ -104,7 +104,7 @@ public class WaterdropControl : MonoBehaviour
                 transform.localScale = new Vector3(Volquan, Volquan, 1);
             }else{
                 // 不用再执行效果了，未来让其大小是正常的就行了
-                if(isD == true) isD = false;
+                if(isGrowingIn == true) isGrowingIn = false;
             }
         }else{
             // 让其正常
@@ -130,9 +130,9 @@ public class WaterdropControl : MonoBehaviour
         Speed = 0;
         State = GeneralData.WaterdropState_Normal;
         isDivided = false;
-        // isD turns on the grow-in effect; WaterdropShape turns it off once the drop leaves that
-        // band.
-        isD = true;
+        // isGrowingIn turns on the grow-in effect; WaterdropShape turns it off once the drop leaves
+        // that band.
+        isGrowingIn = true;
 
         WaterdropShape();
     }
