@@ -46,7 +46,7 @@ public class SlimeControl : MonoBehaviour
     public bool[] KnownSkills;
 
     // 说白了就是已授技能的数量
-    private int KnownSkill;
+    private int KnownSkillCount;
 
     // 缺失触手的个数
     public int LossTentacleNum;
@@ -224,10 +224,10 @@ public class SlimeControl : MonoBehaviour
 
         SpeedLevel = 1;
 
-        // One flag per skill, indexed by the GeneralData.Skill_* constants; KnownSkill counts the
-        // flags that are set.
+        // One flag per skill, indexed by the GeneralData.Skill_* constants; KnownSkillCount counts
+        // the flags that are set.
         KnownSkills = new bool[GeneralData.KnownSkillsAmount];
-        KnownSkill = 0;
+        KnownSkillCount = 0;
 
         LossTentacleNum = 0;
 
@@ -306,9 +306,9 @@ public class SlimeControl : MonoBehaviour
             if(SlimeBelong == GeneralData.BlueSlimeBelong){
                 if(Input.GetKeyDown(GeneralData.KeyCode_BlueSlimeMoveUp)){
                     ChosenLevlPoint -= 1;
-                    // When KnownSkill reaches 4 the skill option is greyed out, so the cursor
+                    // When KnownSkillCount reaches 4 the skill option is greyed out, so the cursor
                     // wraps over 1..2 instead of 1..3; for example Up from 1 goes to 2, not 3.
-                    if(KnownSkill < 4){
+                    if(KnownSkillCount < GeneralData.KnownSkillsAmount){
                         if(ChosenLevlPoint < 1){
                             ChosenLevlPoint = 3;
                         }
@@ -320,7 +320,7 @@ public class SlimeControl : MonoBehaviour
                     }
                 } else if(Input.GetKeyDown(GeneralData.KeyCode_BlueSlimeMoveDown)){
                     ChosenLevlPoint += 1;
-                    if(KnownSkill < 4){
+                    if(KnownSkillCount < GeneralData.KnownSkillsAmount){
                         if(ChosenLevlPoint > 3){
                             ChosenLevlPoint = 1;
                         }
@@ -334,7 +334,7 @@ public class SlimeControl : MonoBehaviour
             }else if(SlimeBelong == GeneralData.GreenSlimeBelong){
                 if(Input.GetKeyDown(GeneralData.KeyCode_GreenSlimeMoveUp)){
                     ChosenLevlPoint -= 1;
-                    if(KnownSkill < 4){
+                    if(KnownSkillCount < GeneralData.KnownSkillsAmount){
                         if(ChosenLevlPoint < 1){
                             ChosenLevlPoint = 3;
                         }
@@ -346,7 +346,7 @@ public class SlimeControl : MonoBehaviour
                     }
                 } else if(Input.GetKeyDown(GeneralData.KeyCode_GreenSlimeMoveDown)){
                     ChosenLevlPoint += 1;
-                    if(KnownSkill < 4){
+                    if(KnownSkillCount < GeneralData.KnownSkillsAmount){
                         if(ChosenLevlPoint > 3){
                             ChosenLevlPoint = 1;
                         }
@@ -375,9 +375,9 @@ public class SlimeControl : MonoBehaviour
                     }else if(ChosenLevlPoint == 3){
                         // LevelPoint3ID was chosen in LevelUpCheck; if a known skill was picked
                         // there, this sets a flag that is already true but still raises
-                        // KnownSkill.
+                        // KnownSkillCount.
                         KnownSkills[LevelPoint3ID] = true;
-                        KnownSkill += 1;
+                        KnownSkillCount += 1;
                     }
 
                     // 图标切换为为上档次
@@ -410,7 +410,7 @@ public class SlimeControl : MonoBehaviour
                         SpeedLevel += 1;
                     }else if(ChosenLevlPoint == 3){
                         KnownSkills[LevelPoint3ID] = true;
-                        KnownSkill += 1;
+                        KnownSkillCount += 1;
                     }
 
                     // 图标
@@ -611,7 +611,7 @@ public class SlimeControl : MonoBehaviour
     // 升级检查
     public void LevelUpCheck(){
         // Level 10 is the cap; after it the level bar keeps filling and no menu appears.
-        if(LevelupTank >= LevelupTankMax && Level < 10){
+        if(LevelupTank >= LevelupTankMax && Level < GeneralData.MaxLevel){
             // 发音
             music.PlayAudio(GeneralData.Audio_Levelup);
 
@@ -632,7 +632,7 @@ public class SlimeControl : MonoBehaviour
                 // This draws again until it finds an unknown skill; once 4 are known it accepts
                 // any draw, which also stops an endless loop when all skills are known.
                 LevelPoint3ID = Random.Range(0, GeneralData.KnownSkillsAmount);
-            } while(KnownSkills[LevelPoint3ID] && KnownSkill < 4);
+            } while(KnownSkills[LevelPoint3ID] && KnownSkillCount < GeneralData.KnownSkillsAmount);
 
             // 升级指针之类的，懒得赘述
             LevelPoint[0].SetActive(true);
@@ -646,13 +646,13 @@ public class SlimeControl : MonoBehaviour
                 LevelPoint[i + 1].GetComponent<Image>().sprite = backstage.IconImage[2 * i + 1];
             }
             
-            if(KnownSkill >= 4){
+            if(KnownSkillCount >= GeneralData.KnownSkillsAmount){
                 // With four skills known the third slot shows a disabled icon, in line with the
                 // two-option wrap in Leveluping.
                 LevelPoint[3].GetComponent<Image>().sprite = backstage.IconImage[GeneralData.Levelup_DisSkill];
             }else{
                 // Skill icons begin at IconImage index 6, one per skill ID.
-                LevelPoint[3].GetComponent<Image>().sprite = backstage.IconImage[6 + LevelPoint3ID];
+                LevelPoint[3].GetComponent<Image>().sprite = backstage.IconImage[GeneralData.Levelup_Ray + LevelPoint3ID];
             }
             
             // 激活提示
