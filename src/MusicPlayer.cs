@@ -45,13 +45,13 @@ public class MusicPlayer : MonoBehaviour
     /// Source 3 is the looping move sound for one slime; calling Play again is skipped while it is
     /// playing, so the sound does not restart.
     /// </summary>
-    public void AudioMove1(bool ef)
+    public void AudioMove1(bool play)
     {
-        if(sources[3].isPlaying&&!ef)
+        if(sources[3].isPlaying&&!play)
         {
             sources[3].Stop();
         }
-        else if(!sources[3].isPlaying&&ef)
+        else if(!sources[3].isPlaying&&play)
         {
             sources[3].Play();
         }
@@ -59,13 +59,13 @@ public class MusicPlayer : MonoBehaviour
     /// <summary>
     /// Same as AudioMove1, using source 4.
     /// </summary>
-    public void AudioMove2(bool ef)
+    public void AudioMove2(bool play)
     {
-        if (sources[4].isPlaying && !ef)
+        if (sources[4].isPlaying && !play)
         {
             sources[4].Stop();
         }
-        else if (!sources[4].isPlaying && ef)
+        else if (!sources[4].isPlaying && play)
         {
             sources[4].Play();
         }

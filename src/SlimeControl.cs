@@ -508,8 +508,8 @@ public class SlimeControl : MonoBehaviour
 
     // 触手伸出（true）或收回（false）时的计数
     // 有触手在外时处于射击状态
-    public void SlimeisDrag(bool ef){
-        if(ef == true){
+    public void SlimeisDrag(bool extend){
+        if(extend == true){
             // Only the change from 0 to 1 out sets isShooting, and only the change back to 0
             // clears it.
             if((isShootingNum++) == 0){

@@ -91,7 +91,7 @@ public class WaterdropControl : MonoBehaviour
 
     ///////////////////////////////////
     // isGrowingIn: 决定是否让其体积缩小到应有大小（体积保持为目前设置的大小）
-    public void WaterdropShape(bool ef = false){
+    public void WaterdropShape(bool force = false){
 
         // 刚出现时，适当让其平缓变大
         if(State == GeneralData.WaterdropState_Normal && isDivided == false && isGrowingIn == true){
@@ -113,7 +113,7 @@ public class WaterdropControl : MonoBehaviour
         }
 
         // 激活初次强力修改
-        if(ef == true){
+        if(force == true){
             float Volquan = GeneralData.WaterSize(Volume);
             transform.localScale = new Vector3(Volquan, Volquan, 1);
         }
