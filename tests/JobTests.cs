@@ -2,11 +2,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of the title (T1-T4) and the match (M1-M16).</summary>
+/// <summary>One test a job of the title and of the match.</summary>
 public class JobTests : Play
 {
     [Fact]
-    public void T1_TitleHidesContinueWithoutSaveAndShowsAllThreeWithOne()
+    public void TitleHidesContinueWithoutSaveAndShowsAllThreeWithOne()
     {
         Assert.StartsWith("Title: Start at (0, -155) | Quit at (0, -295) | Help", host.Screen());
         try
@@ -21,7 +21,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void T2_HelpPagesThroughEveryPictureBothWaysAndCloses()
+    public void HelpPagesThroughEveryPictureBothWaysAndCloses()
     {
         Assert.EndsWith("Help: page 0 of 0..2 (help0), buttons: Close Next", Run("click Help"));
         Assert.EndsWith("Help: page 1 of 0..2 (help1), buttons: Close Previous Next", Run("click Next"));
@@ -32,7 +32,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void T3_StartLoadsTheMatch()
+    public void StartLoadsTheMatch()
     {
         Assert.StartsWith("Blue: height 0.00", Run("click Start"));
         Assert.Null(GameObject.Find("StartSceneUI"));
@@ -40,7 +40,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void T4_QuitEndsTheProgramFromTheTitleAndFromTheMatchSettings()
+    public void QuitEndsTheProgramFromTheTitleAndFromTheMatchSettings()
     {
         Run("click Quit");
         Assert.True(Runtime.quit);
@@ -55,7 +55,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void M1_DropsSpawnOnTheirTimerGrowInFallAndAreRemovedBelowTheStage()
+    public void DropsSpawnOnTheirTimerGrowInFallAndAreRemovedBelowTheStage()
     {
         Match();
         Run("wait 10");
@@ -82,7 +82,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void M2_MoveKeysMoveEachSlimeWithinItsHeightsWithSoundAndAnimation()
+    public void MoveKeysMoveEachSlimeWithinItsHeightsWithSoundAndAnimation()
     {
         Match();
         Run("W DownArrow 10");
@@ -104,7 +104,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void M3_AimSweepsBetweenItsLimitsAndEachShotReversesIt()
+    public void AimSweepsBetweenItsLimitsAndEachShotReversesIt()
     {
         Match();
         Run("wait 10");
@@ -127,7 +127,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void M4_ShotsFollowTheAimAtTheirSpeedWithinTheQuantityAndFreeTheirSlotWhenHome()
+    public void ShotsFollowTheAimAtTheirSpeedWithinTheQuantityAndFreeTheirSlotWhenHome()
     {
         Match();
         Run("wait 5", "D LeftArrow");
@@ -151,7 +151,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void M5_ATipTakesAFallingDropWholeAndTheSlimeDrinksItAfterThreeTenthsOfASecond()
+    public void ATipTakesAFallingDropWholeAndTheSlimeDrinksItAfterThreeTenthsOfASecond()
     {
         Match();
         Run("wait 34", "D");
@@ -172,7 +172,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void M5_TwoDropsBroughtHomeWithinTheDelayAreBothDrunk()
+    public void TwoDropsBroughtHomeWithinTheDelayAreBothDrunk()
     {
         Match();
         Blue.QuantityLevel = 2;
@@ -185,7 +185,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void M6_ATipHalvesADropHeldByTheOtherSlimeAndBringsTheCopyHome()
+    public void ATipHalvesADropHeldByTheOtherSlimeAndBringsTheCopyHome()
     {
         Match();
         Run("wait 121", "LeftArrow", "wait 97");
@@ -205,7 +205,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void M7_TheTankDrainsIntoTheLevelBarAndTheScoreWithTheirBars()
+    public void TheTankDrainsIntoTheLevelBarAndTheScoreWithTheirBars()
     {
         Match();
         Blue.DigestionTank = 12;
@@ -220,7 +220,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void M8_AFullLevelBarOpensTheMenuWhoseCursorWrapsAndWhoseChoiceIsTaken()
+    public void AFullLevelBarOpensTheMenuWhoseCursorWrapsAndWhoseChoiceIsTaken()
     {
         Match();
         foreach (SlimeControl slime in new[] { Blue, Green })
@@ -255,7 +255,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void M9_HittingATentacleDestroysItStunsItsSlimeAndTurnsItsLossIntoADrop()
+    public void HittingATentacleDestroysItStunsItsSlimeAndTurnsItsLossIntoADrop()
     {
         Match();
         Green.DigestionTank = 20;
@@ -276,7 +276,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void M9_AHitTentacleLetsItsDropGoWithTheLossAdded()
+    public void AHitTentacleLetsItsDropGoWithTheLossAdded()
     {
         Match();
         Run("wait 121", "LeftArrow", "wait 94", "D");
@@ -292,7 +292,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void M10_RayDrawsToTheWallAlongTheAimAndPhotosynthesisFillsTheTank()
+    public void RayDrawsToTheWallAlongTheAimAndPhotosynthesisFillsTheTank()
     {
         Match();
         Blue.KnownSkills[GeneralData.Skill_Ray] = Green.KnownSkills[GeneralData.Skill_Ray] = true;
@@ -312,7 +312,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void M10_AbsorbSlowsTheTentacleAndDrainsItsDropWhileCarried()
+    public void AbsorbSlowsTheTentacleAndDrainsItsDropWhileCarried()
     {
         Match();
         Green.KnownSkills[GeneralData.Skill_Absorb] = true;
@@ -337,7 +337,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void M11_AScoreAbove250ShowsTheCrownAndFadingBannerPlaysTheSecondMusicAndPausesFourSeconds()
+    public void AScoreAbove250ShowsTheCrownAndFadingBannerPlaysTheSecondMusicAndPausesFourSeconds()
     {
         Match();
         Run("wait 20");
@@ -358,7 +358,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void M12_EscapePausesWithTheSettingsWhoseButtonsResumeOrGoBackToTheTitle()
+    public void EscapePausesWithTheSettingsWhoseButtonsResumeOrGoBackToTheTitle()
     {
         Match();
         Run("wait 20");
@@ -377,7 +377,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void M13_TheVolumeScrollbarSetsTheMusicToHalfAndTheEffectsToItsValue()
+    public void TheVolumeScrollbarSetsTheMusicToHalfAndTheEffectsToItsValue()
     {
         Match();
         Assert.EndsWith("Music: MainMusic at 0.20 | effects at 0.40: -, -, -, -, -", Run("Escape", "scroll Volume 0.4"));
@@ -385,7 +385,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void M14_MusicAndEffectsPlayOnTheirSources()
+    public void MusicAndEffectsPlayOnTheirSources()
     {
         Match();
         Assert.True(Music.backmusic.isPlaying && Music.backmusic.loop);
@@ -394,7 +394,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void M15_EffectsRemoveThemselvesAfterTheirTimeOrAtOnce()
+    public void EffectsRemoveThemselvesAfterTheirTimeOrAtOnce()
     {
         Match();
         GameObject prefab = Blue.prefabTentacle.GetComponent<TentacleManager>().Explosion;
@@ -411,7 +411,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void M16_FSMClearSignalClearsItsTriggersOnEnterAndOnExit()
+    public void FSMClearSignalClearsItsTriggersOnEnterAndOnExit()
     {
         Animator animator = new GameObject("Animated").AddComponent<Animator>();
         var signal = new FSMClearSignal { ClearAtEnter = new[] { "shoot" }, ClearAtExit = new[] { "drink" } };
